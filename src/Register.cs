@@ -17,6 +17,7 @@ public class Register : MonoBehaviour {
 	public void RegisterPlayer () {
 		if (playerData.IsFilled()) {
 			messageBox.text = "Registrado!";
+			Save.instance.playerInfo = playerData;
 			SceneManager.LoadScene (nextSceneName);
 		}
 		else

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class Save : MonoBehaviour {
-	PlayerData playerInfo = new PlayerData();
+	[HideInInspector] public PlayerData playerInfo = new PlayerData();
 	int progress, record;
 	[HideInInspector] public bool unlocked;
 	public static Save instance;
