@@ -69,9 +69,9 @@ public class Intro : MonoBehaviour {
 
     IEnumerator LoadNextScene () {
         blink.gameObject.SetActive(false);
+        Image[] images = new Image [2] { explorerTutor, speakBallon.GetComponentInParent<Image>() };
         speakBallon.gameObject.SetActive(false);
         
-        Image[] images = new Image [2] { explorerTutor, speakBallon.GetComponentInParent<Image>() };
         for (float t = 0; t < 1; t += 0.01f) {
             Color color = Color.Lerp(Color.white, new Color(1, 1, 1, 0), t);
             foreach (Image i in images)

@@ -103,8 +103,9 @@ namespace UnityEngine {
 		public T GetComponentInChildren<T> () where T : Component { return gameObject.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> () where T : Component { return gameObject.GetComponentsInChildren<T> (); }
 
+		// As in Unity, an inactive object finds nothing.
 		public T GetComponentInParent<T> () where T : Component {
-			for (var t = transform; t != null; t = t.parent)
+			for (var t = gameObject.activeInHierarchy ? transform : null; t != null; t = t.parent)
 				if (t.GetComponent<T> () != null)
 					return t.GetComponent<T> ();
 			return null;
