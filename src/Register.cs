@@ -21,7 +21,7 @@ public class Register : MonoBehaviour {
 			SceneManager.LoadScene (nextSceneName);
 		}
 		else
-			SendMessage ("Preencha adequadamente todos os campos antes de se registrar.");
+			ShowMessage ("Preencha adequadamente todos os campos antes de se registrar.");
 	}
 	
 	public void UpdateName (string name) {
@@ -32,7 +32,7 @@ public class Register : MonoBehaviour {
 		// Rejects input without "@", with spaces, or whose last dot comes before the "@".
 		if (!email.Contains ("@") || email.Contains (" ") || email.LastIndexOf (".") < email.IndexOf("@")) {
 			playerData.email = string.Empty;
-			SendMessage ("Digite um endereço de e-mail válido.");
+			ShowMessage ("Digite um endereço de e-mail válido.");
 		}
 		else {
 			messageBox.text = string.Empty;
@@ -44,7 +44,7 @@ public class Register : MonoBehaviour {
 		playerData.passwd = passwd;
 	}
 
-	void SendMessage (string message) {
+	void ShowMessage (string message) {
 		messageBox.text = message;
 		StartCoroutine(Default.Methods.FadeUI(messageBox, msgFadeTime, msgWaitTime, true));
         // Cancels an earlier clear so a new message gets its full display time.
